@@ -1,0 +1,139 @@
+using UnityEngine;
+using System.Runtime.InteropServices;
+using LitJson;
+
+/// <summary>
+/// Lazily created singleton wrapping native calls bound through __Internal, which links them into
+/// the iOS build.
+/// </summary>
+public class OpenWebPage {
+    private static OpenWebPage _instance;
+    public static OpenWebPage instance
+    {
+        get
+        {
+            if (_instance == null)
+            {
+                _instance = new OpenWebPage();
+            }
+            return _instance;
+        }
+    }
+
+    public void OpenPage(string url)
+    {
+        if (url == null) {
+            return;
+        }
+    }
+    /// <summary>
+    /// 观看INS
+    /// </summary>
+    public void OpenINS()
+    {
+        
+    }
+    /// <summary>
+    /// 观看推特
+    /// </summary>
+    public void OpenTwitter()
+    {
+        
+
+    }
+    /// <summary>
+    /// 观看Youtube
+    /// </summary>
+    public void OpenYoutube()
+    {
+        
+
+    }
+    /// <summary>
+    /// 观看脸书
+    /// </summary>
+    public void OpenFacebook()
+    {
+      
+    }
+    /// <summary>
+    /// 观看微博
+    /// </summary>
+    public void OpenWeibo()
+    {
+       
+
+    }
+    /// <summary>
+    /// 评价
+    /// </summary>
+    public void OpenEvaluationAppstore()
+    {
+        
+    }
+    /// <summary>
+    /// 恢复购买
+    /// </summary>
+    public void ShowRestoreBox()
+    {
+        // Reads restoreMessage from the current language, so LanguageManager is created and loaded
+        // first if it has not been.
+        JsonData currentjd = LanguageManager.instance.GetUILanguage();
+        string result = currentjd["restoreMessage"].ToString();
+
+        // PopAlert is a native symbol; on a platform without it the call fails at runtime.
+        PopAlert(result);
+       
+
+    }
+
+    [DllImport("__Internal")]
+    private static extern void _showWebPage(string str);
+
+    [DllImport("__Internal")]
+    private static extern void _ViewINS();
+    [DllImport("__Internal")]
+    private static extern void _ViewTwitter();
+
+    [DllImport("__Internal")]
+    private static extern void _ViewYoutube();
+    [DllImport("__Internal")]
+    private static extern void _ViewFaceBook();
+
+    [DllImport("__Internal")]
+    private static extern void _ViewWeibo();
+
+    [DllImport("__Internal")]
+    private static extern void _ViewEvaluationAppstore();
+
+    [DllImport("__Internal")]
+    private static extern void PopAlert(string message);
+
+    [DllImport("__Internal")]
+    private static extern void _ViewAppstore();
+
+    /// <summary>
+    /// The image is passed with an explicit length for the native side.
+    /// </summary>
+    [DllImport("__Internal")]
+    private static extern void _ShareImageToAll_Ext(string message, byte[] imageBytes, long lenth);
+
+   
+    public void OpenAppstore()
+    {
+        _ViewAppstore();
+    }
+
+    //此处文字无效
+    public void ShareToAll(string message, byte[] imgBytes)
+    {
+
+        // Other platforms, including the editor, do nothing here.
+        if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
+        {
+            InternalAdapter.getInstance().sendEmailAndFilePic(string.Empty, string.Empty, string.Empty);
+        }
+
+
+    }
+}
