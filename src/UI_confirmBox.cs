@@ -6,7 +6,7 @@ using System.Text;
 /// Parental gate: only an entered birth year that makes the user between 16 and 100 runs the action
 /// chosen through SetCurrentType.
 /// </summary>
-public class UI_confirmBox : MonoBehaviour
+public class UI_confirmBox : ParentalGate
 {
     public enum confirmType {
         more,none,evalution,shop,chooseLevel
@@ -208,6 +208,7 @@ public class UI_confirmBox : MonoBehaviour
                     default:
                         break;
                 }
+                if (onParentAgree != null) onParentAgree();
             }else{
                 // A wrong year clears the whole entry instead of the last digit, so the next
                 // attempt starts from scratch.
@@ -228,6 +229,7 @@ public class UI_confirmBox : MonoBehaviour
         transform.Find ("number/btn_quit").GetComponent<Button>().onClick.AddListener (() =>{
             AudioManager.instance.PlayButtonSound ();
             gameObject.SetActive(false);
+            if (onParentNotAgree != null) onParentNotAgree();
         });
     }
     /// <summary>

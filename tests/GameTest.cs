@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test launches the game through the example host, as a fresh process would: the game's
+/// static singletons are cleared and the loading scene boots with its own data folder.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string data = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
+
+    protected GameTest()
+    {
+        Engine.Quiet = true;
+        Launch();
+    }
+
+    protected void Launch()
+    {
+        foreach (var type in typeof(GameManager).Assembly.GetTypes())
+            foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                if (!field.IsLiteral && !field.IsInitOnly && !type.IsGenericTypeDefinition) field.SetValue(null, null);
+        IapManager.instance.SetBoughtForTest(false);
+        AdAdapter.getInstance().SetRewardAdReadyForTest(true);
+        PluginManager.Instance.OnPurchaseSuccessEvent = null;
+        PluginManagerAD.Instance.OnAdVideoRewardEvent = null;
+        PluginManagerAD.Instance.OnAdIntersitialRewardEvent = null;
+        Application.systemLanguage = SystemLanguage.English;
+        Host.Boot(data);
+    }
+
+    /// <summary>Launch to the start screen, 3 s in.</summary>
+    protected void ToStartScreen()
+    {
+        Host.Wait(3.2f);
+        Assert.Equal("startscene", Engine.ActiveScene);
+    }
+
+    protected static GameObject Get(string path) => Host.Get(path);
+    protected static T Find<T>(string path) where T : Component => Host.Find<T>(path);
+    protected static void Click(string path) => Assert.True(Host.Click(path), "could not click " + path);
+    protected static bool Printed(string text) => Engine.Printed.Any(l => l.Contains(text));
+    protected static int CountPrinted(string text) => Engine.Printed.Count(l => l.Contains(text));
+
+    public virtual void Dispose()
+    {
+        Assert.Empty(Engine.Errors);
+        if (Directory.Exists(data)) Directory.Delete(data, true);
+    }
+}
