@@ -45,11 +45,12 @@ public class ADManager
         }
     }
 
-    /// <summary>
-    /// Does nothing on any platform, so a banner shown by Showbanner stays up.
-    /// </summary>
     public void Hidebanner()
     {
+        if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
+        {
+            AdAdapter.getInstance().hideBanner();
+        }
     }
 
     //视频广告(奖励机制)

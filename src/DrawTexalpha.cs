@@ -75,9 +75,8 @@ public class DrawTexalpha : MonoBehaviour {
 
 	/// <summary>
 	/// The brush points lie in a square from 0 to 2*brushsize, so subtracting brushsize centres
-	/// them on brushPos. Within radius 20 the alpha becomes 0. Any still-visible pixel within
-	/// radius 30 ends at 200, because the last test overrides the 170 given inside 25. For example,
-	/// at distance 22 the alpha becomes 170 and then 200.
+	/// them on brushPos. Within radius 20 the alpha becomes 0; a still-visible pixel becomes 170
+	/// within radius 25 and 200 within radius 30.
 	/// </summary>
 	public void Draw(Vector2 brushPos,Texture2D pic)  //核心部分设置对应的画布像素点透明度  brushsize画笔大小普通为30
 	{
@@ -93,7 +92,7 @@ public class DrawTexalpha : MonoBehaviour {
 				color.a=0;          	
 			else if((positionPoints[i].x-brushsize) * (positionPoints[i].x-brushsize) + (positionPoints[i].y-brushsize) * (positionPoints[i].y-brushsize)<25*25 && color.a!=0)
 				color.a=170;
-			if((positionPoints[i].x-brushsize) * (positionPoints[i].x-brushsize) + (positionPoints[i].y-brushsize) * (positionPoints[i].y-brushsize)<30*30 && color.a!=0)
+			else if((positionPoints[i].x-brushsize) * (positionPoints[i].x-brushsize) + (positionPoints[i].y-brushsize) * (positionPoints[i].y-brushsize)<30*30 && color.a!=0)
 				color.a=200;
 			pic.SetPixel((int)(brushPos.x + positionPoints[i].x-brushsize), (int)(brushPos.y + positionPoints[i].y-brushsize),color);
 		}

@@ -327,6 +327,7 @@ public class GameData : MonoBehaviour {
 
     public void isShowEvalute()
     {
+        EvaluteTime++;
         // A stored Evalute value of 1 stops the rating prompt for good.
         if (PlayerPrefs.GetInt("Evalute") == 1)
         {

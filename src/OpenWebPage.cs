@@ -25,51 +25,74 @@ public class OpenWebPage {
         if (url == null) {
             return;
         }
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _showWebPage(url);
+        }
+        else
+        {
+            Application.OpenURL(url);
+        }
     }
     /// <summary>
     /// 观看INS
     /// </summary>
     public void OpenINS()
     {
-        
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewINS();
+        }
     }
     /// <summary>
     /// 观看推特
     /// </summary>
     public void OpenTwitter()
     {
-        
-
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewTwitter();
+        }
     }
     /// <summary>
     /// 观看Youtube
     /// </summary>
     public void OpenYoutube()
     {
-        
-
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewYoutube();
+        }
     }
     /// <summary>
     /// 观看脸书
     /// </summary>
     public void OpenFacebook()
     {
-      
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewFaceBook();
+        }
     }
     /// <summary>
     /// 观看微博
     /// </summary>
     public void OpenWeibo()
     {
-       
-
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewWeibo();
+        }
     }
     /// <summary>
     /// 评价
     /// </summary>
     public void OpenEvaluationAppstore()
     {
-        
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ViewEvaluationAppstore();
+        }
     }
     /// <summary>
     /// 恢复购买

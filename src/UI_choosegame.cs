@@ -552,7 +552,7 @@ public class UI_choosegame : MonoBehaviour
             GameData.instance.SetContentPos(transform.Find("Alllevel/content").GetComponent<RectTransform>().anchoredPosition);
             GameData.instance.SetDinosaurType(GameData.DinosaurType.pachycephalosaurus);
             GameData.instance.SetSurroundingType(GameData.surroundingType.cretaceous);
-            GameData.instance.SetfoodType(GameData.foodType.carnivore);
+            GameData.instance.SetfoodType(GameData.foodType.herbivore);
 
             if (IapManager.instance.isBuyFullversion())
             {

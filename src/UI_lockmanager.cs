@@ -229,8 +229,6 @@ public class UI_lockmanager : MonoBehaviour {
             // Hiding the lock object is the unlock itself; this also applies to stickers, which
             // need no colour call.
             transform.Find (cChoose).gameObject.SetActive (false);
-            // cChoose is never cleared, so a later reward repeats the unlock for the same target
-            // and, after a sticker, may also reapply a colour left from earlier.
             switch (cType)
             {
                 // Each group accepts only the indices that have locks; any other num changes
@@ -274,6 +272,10 @@ public class UI_lockmanager : MonoBehaviour {
                 default:
                     break;
             }
+            // The unlock is done; a later reward has nothing pending.
+            cChoose = string.Empty;
+            cType = string.Empty;
+            num = -1;
         }
     }
     /// <summary>

@@ -30,10 +30,10 @@ public class UI_morebtn : MonoBehaviour
 	float timer=0f;
 
 	/// <summary>
-	/// 1-based position in Allgame of the running game; 8 matches girlBody, whose cell closes the
-	/// panel instead of opening a store page.
+	/// 1-based position in Allgame of the running game; 13 matches dinosaurGame, whose cell closes
+	/// the panel instead of opening a store page.
 	/// </summary>
-	public int currentGameNum = 8;
+	public int currentGameNum = 13;
 	private string bgPath="More/bg/";
 	private string PrefabPath = "More/Prefab/cell";
 

@@ -14,8 +14,7 @@ public class UI_shop : MonoBehaviour
         {
             transform.Find("buyImg").gameObject.SetActive(true);
         }
-        // The handler is added on every Start and never removed here, so the object must be
-        // destroyed after purchase.
+        // Added once per Start and removed in OnDestroy.
         PluginManager.Instance.OnPurchaseSuccessEvent += OnPurchaseSucceed;
 
 
@@ -113,6 +112,8 @@ public class UI_shop : MonoBehaviour
         Destroy(this.gameObject);
     }
 
-
-
+    void OnDestroy()
+    {
+        PluginManager.Instance.OnPurchaseSuccessEvent -= OnPurchaseSucceed;
+    }
 }

@@ -337,7 +337,7 @@ public class texContent : MonoBehaviour
         if (currentColorNum != 11)
         {
             MoveTex();
-            transform.parent.parent.parent.Find("targetPic/DrawPic").GetComponent<DrawController>().DrawTexture("texture12", true);
+            transform.parent.parent.parent.Find("targetPic/DrawPic").GetComponent<DrawController>().DrawTexture("texture11", true);
             transform.parent.parent.parent.Find("targetPic/DrawPic").GetComponent<DrawController>().SetBrushShape(new brush_shape());
             // The slid-out button and the stored number both refer to btn_11, so a later click on
             // btn_11 is treated as already chosen.
