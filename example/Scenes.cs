@@ -91,7 +91,9 @@ public static class Scenes
     static void Dinosaur(GameObject go)
     {
         Add<Image>(go.transform, "eye");
-        Add<EyeBlink>(go.transform, "eye");
+        var eye = Add<EyeBlink>(go.transform, "eye");
+        eye.normalTex = Resources.Load<Sprite>("Texture/1_infogame/eye_normal");
+        eye.laughTex = Resources.Load<Sprite>("Texture/1_infogame/eye_laugh");
         var mouth = At(go.transform, "mouth", 300, 100);
         Collider(mouth, 150, 150, trigger: true);
         mouth.gameObject.AddComponent<MouthCollider>();

@@ -42,7 +42,34 @@ public abstract class GameTest : IDisposable
         Assert.Equal("startscene", Engine.ActiveScene);
     }
 
+    protected const string Start = "Canvas/UI_startscene";
+    protected const string Chooser = "Canvas/UI_choosegame";
+
+    /// <summary>Launch to the start screen and let its first-visit intro finish.</summary>
+    protected void ToReadyStartScreen()
+    {
+        ToStartScreen();
+        Host.Wait(4);
+        Assert.True(Get(Start + "/btn_shop").activeSelf);
+    }
+
+    /// <summary>From the start screen, a game button of the list, then a dinosaur in the chooser.</summary>
+    protected void Play(string gameButton, string dinosaur)
+    {
+        Click(Start + "/Allgame/content/" + gameButton);
+        Host.Wait(0.1f);
+        Assert.Equal("chooselevel", Engine.ActiveScene);
+        Click(Chooser + "/Alllevel/content/btn_" + dinosaur);
+        Host.Wait(0.1f);
+    }
+
     protected static GameObject Get(string path) => Host.Get(path);
+    /// <summary>The object at path as a script looks it up: any missing object on the path appears.</summary>
+    protected static GameObject Look(string path)
+    {
+        int slash = path.IndexOf('/');
+        return Get(path.Substring(0, slash)).transform.Find(path.Substring(slash + 1)).gameObject;
+    }
     protected static T Find<T>(string path) where T : Component => Host.Find<T>(path);
     protected static void Click(string path) => Assert.True(Host.Click(path), "could not click " + path);
     protected static bool Printed(string text) => Engine.Printed.Any(l => l.Contains(text));
