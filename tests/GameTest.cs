@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
     protected GameTest()
     {
         Engine.Quiet = true;
+        Application.systemLanguage = SystemLanguage.English;
         Launch();
     }
 
@@ -31,7 +32,6 @@ public abstract class GameTest : IDisposable
         PluginManager.Instance.OnPurchaseSuccessEvent = null;
         PluginManagerAD.Instance.OnAdVideoRewardEvent = null;
         PluginManagerAD.Instance.OnAdIntersitialRewardEvent = null;
-        Application.systemLanguage = SystemLanguage.English;
         Host.Boot(data);
     }
 
@@ -62,6 +62,16 @@ public abstract class GameTest : IDisposable
         Click(Chooser + "/Alllevel/content/btn_" + dinosaur);
         Host.Wait(0.1f);
     }
+
+    /// <summary>Types a birth year on the parental gate at path and checks it.</summary>
+    protected static void EnterYear(string gate, string digits)
+    {
+        foreach (char d in digits) Click(gate + "/number/btn_" + d);
+        Click(gate + "/number/btn_check");
+    }
+
+    /// <summary>Whether GameManager has ads shown (the flag the pages hide and show).</summary>
+    protected static bool AdsShown() => (bool)typeof(GameManager).GetField("isshowAd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameManager.instance);
 
     protected static GameObject Get(string path) => Host.Get(path);
     /// <summary>The object at path as a script looks it up: any missing object on the path appears.</summary>
