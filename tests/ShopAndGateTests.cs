@@ -1,0 +1,174 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShopAndGateTests : GameTest
+{
+    const string Gate = "Canvas/UI_confirm";
+    static string YearsAgo(int years) => (DateTime.Now.Year - years).ToString();
+    static UI_confirmBox.confirmType GateType() =>
+        (UI_confirmBox.confirmType)typeof(UI_confirmBox).GetField("currentType", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Find<UI_confirmBox>(Gate));
+
+    [Fact]
+    public void ShopBuysThroughTheGateAndTheUnpaidStore()
+    {
+        ToReadyStartScreen();
+        Click(Start + "/btn_shop");
+        Assert.NotNull(Get("Canvas/UI_shop"));
+        Assert.False(Get("Canvas/UI_shop/buyImg").activeSelf);
+        Click("Canvas/UI_shop/btn_buy");
+        Assert.True(Get(Gate).activeInHierarchy);
+        Assert.Equal("Are you a grown-up?", Find<Text>(Gate + "/number/txt_msg1").text);
+        EnterYear(Gate, YearsAgo(30));
+        Assert.True(Printed("[store] BuyFullVersion: not paid"));
+        Assert.False(IapManager.instance.isBuyFullversion());
+        Assert.Null(Get("Canvas/UI_shop"));
+        Assert.Null(Get(Gate));
+    }
+
+    [Fact]
+    public void ShopQuitShowsTheInterstitialAndAPurchaseClosesItOnce()
+    {
+        ToReadyStartScreen();
+        Click(Start + "/btn_shop");
+        Click("Canvas/UI_shop/btn_quit");
+        Assert.True(Printed("[ad] showInterstitial shop"));
+        Assert.Null(Get("Canvas/UI_shop"));
+        Click(Start + "/btn_shop");
+        PluginManager.Instance.OnPurchaseSuccessEvent("IAPID_FULLVERSION");
+        Assert.Equal(1, CountPrinted("payProp"));
+        Assert.False(Get("Canvas/UI_shop").activeSelf);
+        Host.Wait(0.1f);
+        Assert.Null(Get("Canvas/UI_shop"));
+    }
+
+    [Fact]
+    public void GateQuitClosesItAndTellsTheShop()
+    {
+        ToReadyStartScreen();
+        Click(Start + "/btn_shop");
+        Click("Canvas/UI_shop/btn_buy");
+        Click(Gate + "/number/btn_quit");
+        Assert.False(Printed("BuyFullVersion"));
+        Assert.Null(Get("Canvas/UI_shop"));
+        Assert.Null(Get(Gate));
+    }
+
+    [Fact]
+    public void GateTakesFourDigitsDeletesAndPassesOnlySixteenToOneHundredYears()
+    {
+        ToReadyStartScreen();
+        Click(Start + "/btn_evalute");
+        Assert.Equal(UI_confirmBox.confirmType.evalution, GateType());
+        foreach (var d in "19845") Click(Gate + "/number/btn_" + d);
+        Assert.Equal("1984", Find<Text>(Gate + "/number/txt_date").text);
+        Click(Gate + "/number/btn_delete");
+        Assert.Equal("198", Find<Text>(Gate + "/number/txt_date").text);
+
+        foreach (var (entry, passes) in new[] { (YearsAgo(15), false), (YearsAgo(101), false), ("", false), (YearsAgo(16), true), (YearsAgo(100), true) })
+        {
+            Get(Gate).SetActive(false);
+            Get(Gate).SetActive(true);
+            Assert.Equal("", Find<Text>(Gate + "/number/txt_date").text);
+            int wrong = CountPrinted("Audio/Sound/wrong");
+            EnterYear(Gate, entry);
+            Assert.Equal(!passes, Get(Gate).activeSelf);
+            Assert.Equal(passes ? wrong : wrong + 1, CountPrinted("Audio/Sound/wrong"));
+            Assert.Equal(passes ? entry : "", Find<Text>(Gate + "/number/txt_date").text);
+        }
+    }
+
+    [Fact]
+    public void AdPageBuysThroughTheShopPageRestoresAndQuits()
+    {
+        ToReadyStartScreen();
+        UIManager.instance.ShowADPage(Get("Canvas").transform);
+        Host.Wait(0.1f);
+        const string Page = "Canvas/UI_adpage";
+        Assert.Equal("Unlock", Find<Text>(Page + "/UI_unlock/txt_unlock").text);
+        Assert.Equal("Buy", Find<Text>(Page + "/UI_unlock/btn_buy/txt_buy").text);
+        Click(Page + "/UI_unlock/btn_buy");
+        Assert.False(Get(Page + "/UI_unlock").activeSelf);
+        Assert.True(Get(Page + "/UI_shoppage").activeSelf);
+        Assert.Equal("Full version", Find<Text>(Page + "/UI_shoppage/txt_fullversion").text);
+        Assert.Equal("Restore", Find<Text>(Page + "/UI_shoppage/btn_restore/txt_restore").text);
+        Assert.False(AdsShown());
+        Click(Page + "/UI_shoppage/btn_restore");
+        Assert.True(Printed("[store] Restore: nothing to restore"));
+        Click(Page + "/UI_shoppage/btn_price");
+        Assert.True(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
+        EnterYear(Page + "/UI_shoppage/UI_confirm", YearsAgo(40));
+        Assert.True(Printed("[store] BuyFullVersion: not paid"));
+        Assert.False(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
+        Click(Page + "/UI_shoppage/btn_quit");
+        Assert.False(Get(Page + "/UI_shoppage").activeSelf);
+        Assert.True(AdsShown());
+    }
+
+    [Fact]
+    public void AStoreGateOpensItsStorePage()
+    {
+        ToReadyStartScreen();
+        var gate = UIManager.instance.ShowParentalGate(Get("Canvas").transform);
+        ((UI_confirmBox)gate).SetCurrentType(UI_confirmBox.confirmType.bg3);
+        Host.Wait(0.1f);
+        EnterYear(Gate, YearsAgo(35));
+        Assert.True(Printed("[OpenURL] https://itunes.apple.com/cn/app/id1456242514?mt=8"));
+    }
+
+    [Fact]
+    public void TheRatePromptShowsOnTheFifthVisitOnceADayAndNeverAfterEvalute()
+    {
+        ToReadyStartScreen();
+        for (int visit = 2; visit <= 10; visit++)
+        {
+            Click(Start + "/Allgame/content/btn_infogame");
+            Host.Wait(0.1f);
+            Click(Chooser + "/btn_quit");
+            Host.Wait(0.1f);
+            Assert.Equal(visit == 5, Get(Gate) != null);
+            if (visit == 5)
+            {
+                Assert.Equal(UI_confirmBox.confirmType.evalution, GateType());
+                Click(Gate + "/number/btn_quit");
+            }
+        }
+        PlayerPrefs.SetString("EvaluteTime", DateTime.Now.AddDays(-2).ToString("yyyy/MM/dd HH:mm:ss"));
+        Click(Start + "/Allgame/content/btn_infogame");
+        Host.Wait(0.1f);
+        Click(Chooser + "/btn_quit");
+        Host.Wait(0.1f);
+        Assert.NotNull(Get(Gate));
+
+        Launch();
+        PlayerPrefs.SetInt("Evalute", 1);
+        ToReadyStartScreen();
+        for (int visit = 2; visit <= 6; visit++)
+        {
+            Click(Start + "/Allgame/content/btn_infogame");
+            Host.Wait(0.1f);
+            Click(Chooser + "/btn_quit");
+            Host.Wait(0.1f);
+            Assert.Null(Get(Gate));
+        }
+    }
+
+    [Fact]
+    public void AdsForwardToTheSdkOnPhonesOnly()
+    {
+        ToStartScreen();
+        ADManager.instance.Showbanner();
+        ADManager.instance.Hidebanner();
+        Assert.True(Engine.Printed.IndexOf("[ad] hideBanner") > Engine.Printed.LastIndexOf("[ad] showBanner TOP main"));
+        Application.platform = RuntimePlatform.WindowsEditor;
+        try
+        {
+            ADManager.instance.Hidebanner();
+            Assert.Equal(1, CountPrinted("[ad] hideBanner"));
+            Assert.False(ADManager.instance.HasRewardAd());
+        }
+        finally { Application.platform = RuntimePlatform.Android; }
+    }
+}
