@@ -124,7 +124,7 @@ public static class Scenes
 
     static void Transparent(Transform skeleton, params string[] parts)
     {
-        foreach (var part in parts) skeleton.Find(skeleton.name + part).gameObject.AddComponent<Image>().color = new Color(1, 1, 1, 0);
+        foreach (var part in parts) skeleton.Find(skeleton.name.Replace("(Clone)", "") + part).gameObject.AddComponent<Image>().color = new Color(1, 1, 1, 0);
     }
 
     static void DrawGame()
