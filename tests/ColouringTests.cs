@@ -102,6 +102,8 @@ public class ColouringTests : ColouringTest
         var png = File.ReadAllBytes(photo);
         Assert.Equal(1920, (png[16] << 24) | (png[17] << 16) | (png[18] << 8) | png[19]);
         Assert.Equal(1080, (png[20] << 24) | (png[21] << 16) | (png[22] << 8) | png[23]);
+        ScreenShotCon.instance.CaptureScreenShot(new Rect(560, 240, 800, 600));
+        Assert.Equal(800, ScreenShotCon.instance.GetShotTex().width);
         Host.Wait(1.1f);
         Assert.False(Get(Draw + "/bg_photo").activeSelf);
 

@@ -63,6 +63,17 @@ public abstract class GameTest : IDisposable
         Host.Wait(0.1f);
     }
 
+    /// <summary>From the start screen to the chooser and back: one more start-screen visit.</summary>
+    protected static void Revisit()
+    {
+        Click(Start + "/Allgame/content/btn_infogame");
+        Host.Wait(0.1f);
+        Click(Chooser + "/btn_quit");
+        Host.Wait(0.1f);
+    }
+
+    protected static Vector3 ScreenOf(string path) => Camera.main.WorldToScreenPoint(Get(path).transform.position);
+
     /// <summary>Types a birth year on the parental gate at path and checks it.</summary>
     protected static void EnterYear(string gate, string digits)
     {

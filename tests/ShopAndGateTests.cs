@@ -124,10 +124,7 @@ public class ShopAndGateTests : GameTest
         ToReadyStartScreen();
         for (int visit = 2; visit <= 10; visit++)
         {
-            Click(Start + "/Allgame/content/btn_infogame");
-            Host.Wait(0.1f);
-            Click(Chooser + "/btn_quit");
-            Host.Wait(0.1f);
+            Revisit();
             Assert.Equal(visit == 5, Get(Gate) != null);
             if (visit == 5)
             {
@@ -136,10 +133,7 @@ public class ShopAndGateTests : GameTest
             }
         }
         PlayerPrefs.SetString("EvaluteTime", DateTime.Now.AddDays(-2).ToString("yyyy/MM/dd HH:mm:ss"));
-        Click(Start + "/Allgame/content/btn_infogame");
-        Host.Wait(0.1f);
-        Click(Chooser + "/btn_quit");
-        Host.Wait(0.1f);
+        Revisit();
         Assert.NotNull(Get(Gate));
 
         Launch();
@@ -147,10 +141,7 @@ public class ShopAndGateTests : GameTest
         ToReadyStartScreen();
         for (int visit = 2; visit <= 6; visit++)
         {
-            Click(Start + "/Allgame/content/btn_infogame");
-            Host.Wait(0.1f);
-            Click(Chooser + "/btn_quit");
-            Host.Wait(0.1f);
+            Revisit();
             Assert.Null(Get(Gate));
         }
     }

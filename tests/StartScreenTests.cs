@@ -64,10 +64,7 @@ public class StartScreenTests : GameTest
         ToReadyStartScreen();
         for (int visit = 2; visit <= 6; visit++)
         {
-            Click(Start + "/Allgame/content/btn_infogame");
-            Host.Wait(0.1f);
-            Click(Chooser + "/btn_quit");
-            Host.Wait(0.1f);
+            Revisit();
             Assert.Equal(visit / 3, CountPrinted("showInterstitialVideoAd homepage"));
         }
     }

@@ -8,8 +8,6 @@ public class TransportTests : GameTest
     const string Ui = "Canvas/UI_transportgame";
     const string Game = Ui + "/maingame";
 
-    static Vector3 ScreenOf(string path) => Camera.main.WorldToScreenPoint(Get(path).transform.position);
-
     static void Sweep()
     {
         for (float y = 360; y <= 720; y += 40)
@@ -107,8 +105,6 @@ public class TransportTests : GameTest
 public class ElectricityTests : GameTest
 {
     const string Game = "Canvas/UI_electricgame/maingame";
-
-    static Vector3 ScreenOf(string path) => Camera.main.WorldToScreenPoint(Get(path).transform.position);
 
     static void DropAt(string part, Vector3 screen)
     {
