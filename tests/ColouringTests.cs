@@ -172,7 +172,7 @@ public class StickerAndLockTests : ColouringTest
         Assert.False(Find<DrawController>(Box + "/targetPic/DrawPic").enabled);
         Host.Down(900, 500);
         Host.Up();
-        Assert.Equal(0, Get(Placed).transform.childCount);
+        Assert.Equal(0, Get(Placed).transform.children.Count);
 
         Assert.False(Host.Click(Stickers + "/sticker1"));
         Click(Stickers + "/sticker2");
@@ -189,7 +189,7 @@ public class StickerAndLockTests : ColouringTest
 
         Host.Drag(900, 500, 1000, 700, 5);
         Assert.Equal(new Vector2(40, 160), ((RectTransform)sticker.transform).anchoredPosition);
-        Assert.Equal(1, Get(Placed).transform.childCount);
+        Assert.Equal(1, Get(Placed).transform.children.Count);
 
         Click(Box + "/tools/btn_brush");
         Assert.False(Get(Draw + "/main/mainD/starsticker").activeSelf);
@@ -201,7 +201,7 @@ public class StickerAndLockTests : ColouringTest
         Assert.True(sticker.GetComponent<BoxCollider2D>().enabled);
         Host.Down(900, 500);
         Host.Up();
-        Assert.Equal(1, Get(Placed).transform.childCount);
+        Assert.Equal(1, Get(Placed).transform.children.Count);
     }
 
     [Fact]

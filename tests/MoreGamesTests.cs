@@ -12,8 +12,8 @@ public class MoreGamesTests : GameTest
     public void CellsOpenTheirPagesThisGamesCellClosesAndAdsHideWhileOpen()
     {
         ToReadyStartScreen();
-        Assert.Equal(17, Get(Cells).transform.childCount);
-        Assert.Equal("kidsword", Get(Cells).transform.GetChild(0).name);
+        Assert.Equal(17, Get(Cells).transform.children.Count);
+        Assert.Equal("kidsword", Get(Cells).transform.children[0].name);
         Assert.Equal("learn 30 dinosaurs", Find<Text>(Cells + "/dinosaurGame/txt_info").text);
         Assert.Equal("download", Find<Text>(Cells + "/dinosaurGame/bg_download/txt_download").text);
 

@@ -121,12 +121,12 @@ public class ElectricityTests : GameTest
         Host.Wait(3.6f);
         Assert.False(Get("Canvas/UI_electricgame/car/body1").activeSelf);
         Assert.Equal(1, Find<Image>(Game + "/choosebox/head/bone").color.a);
-        DropAt("body1", new Vector3(1800, 1000));
+        DropAt("body1", new Vector3(1800, 1000, 0));
         Assert.False(Printed("card_wrong_sound"));
         Host.Wait(2.1f);
         Assert.Equal(1082, ((RectTransform)Get("Canvas/UI_electricgame/car").transform).anchoredPosition.x, 1);
 
-        DropAt("body1", new Vector3(1800, 1000));
+        DropAt("body1", new Vector3(1800, 1000, 0));
         Assert.True(Printed("card_wrong_sound"));
         Assert.True(Get(Game + "/choosebox/body1/bone").activeSelf);
         Assert.Equal(Vector2.zero, ((RectTransform)Get(Game + "/choosebox/body1/bone").transform).anchoredPosition);

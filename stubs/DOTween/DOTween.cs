@@ -67,7 +67,7 @@ namespace DG.Tweening
             try { onComplete?.Invoke(); } catch (Exception e) { Engine.Report(e); }
         }
 
-        public void Kill(bool complete = false)
+        internal void Kill(bool complete = false)
         {
             if (complete) Complete();
             killed = true;
