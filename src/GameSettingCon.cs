@@ -65,30 +65,23 @@ public class GameSettingCon : MonoBehaviour
             }
         });
 
-        transform.Find("keepeye/playtime/btn_15").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetGameTime(15 * 60);
-        });
-        transform.Find("keepeye/playtime/btn_30").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetGameTime(30 * 60);
-        });
-        transform.Find("keepeye/playtime/btn_60").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetGameTime(60 * 60);
-        });
-        transform.Find("keepeye/relaxtime/btn_1").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetRelaxTime(1 * 60);
-        });
-        transform.Find("keepeye/relaxtime/btn_2").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetRelaxTime(2 * 60);
-        });
-        transform.Find("keepeye/relaxtime/btn_5").GetComponent<Button>().onClick.AddListener(() => {
-            AudioManager.instance.PlayButtonSound();
-            GameManager.instance.SetRelaxTime(5 * 60);
-        });
+        // Play times of 15, 30 and 60 minutes and rest times of 1, 2 and 5, set in seconds.
+        foreach (int minutes in new int[] { 15, 30, 60 })
+        {
+            int playTime = minutes * 60;
+            transform.Find("keepeye/playtime/btn_" + minutes).GetComponent<Button>().onClick.AddListener(() => {
+                AudioManager.instance.PlayButtonSound();
+                GameManager.instance.SetGameTime(playTime);
+            });
+        }
+        foreach (int minutes in new int[] { 1, 2, 5 })
+        {
+            int relaxTime = minutes * 60;
+            transform.Find("keepeye/relaxtime/btn_" + minutes).GetComponent<Button>().onClick.AddListener(() => {
+                AudioManager.instance.PlayButtonSound();
+                GameManager.instance.SetRelaxTime(relaxTime);
+            });
+        }
 
         transform.Find("btn_quit").GetComponent<Button>().onClick.AddListener(() => {
             AudioManager.instance.PlayButtonSound();
