@@ -115,6 +115,7 @@ public static class Host
             case "drag": Drag(F(1), F(2), F(3), F(4), int.Parse(w[5])); return $"dragged {w[1]} {w[2]} to {w[3]} {w[4]}";
             case "show": return Show(w[1]);
             case "png": return Png(w[1], w[2]) ? "wrote " + w[2] : "no image texture at " + w[1];
+            case "video": AdAdapter.getInstance().SetRewardAdReady(w[1] == "ready"); return "rewarded video " + w[1];
             default: return "unknown command: " + w[0];
         }
     }

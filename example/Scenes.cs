@@ -85,7 +85,8 @@ public static class Scenes
         var food = man.Find("food");
         food.gameObject.tag = "food";
         Collider(food, 100, 100, enabled: false);
-        Inactive(man, "tip");
+        ((RectTransform)food).anchoredPosition = new Vector2(184, 590);
+        Inactive(man, "tip", "bg_text/txt_eat", "bg_text/txt_info");
     }
 
     static void Dinosaur(GameObject go)
@@ -237,12 +238,16 @@ public static class Scenes
         var game = Add<electricgameC>(ui, "maingame").transform;
         Inactive(game, "target", "light", "tip");
         At(game, "game", 300, 0);
+        // The picture and the bones fade in, the electric fills fill up.
+        Add<Image>(game, "complete").color = new Color(1, 1, 1, 0);
+        foreach (var electric in new[] { "electric", "electric1", "electric2" }) Add<Image>(game, electric).fillAmount = 0;
         string[] parts = { "body1", "body2", "head" };
         for (int i = 0; i < 3; i++)
         {
             var bone = At(game, "choosebox/" + parts[i], -600 + 200 * i, -300).Find("bone");
             bone.gameObject.tag = "transportgame";
             Collider(bone, 100, 100);
+            bone.gameObject.AddComponent<Image>().color = new Color(1, 1, 1, 0);
         }
     }
 

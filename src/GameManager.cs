@@ -85,10 +85,12 @@ public class GameManager : MonoBehaviour {
     /// </summary>
     public void SetGameTime(int time)
     {
-        // Resets the play timer so the new length counts from now.
+        // Resets the play timer so the new length counts from now, and the rest timer so the next
+        // rest is counted whole.
         GameTime = time;
         
         gametimer = 0;
+        relaxtimer = 0;
     }
     /// <summary>
     /// 设置休息时间 单位：秒
@@ -118,6 +120,7 @@ public class GameManager : MonoBehaviour {
     public void SetAdisshow(bool showad)
     {
         isshowAd = showad;
+        if (showad) ADManager.instance.Showbanner(); else ADManager.instance.Hidebanner();
     }
 
     public float GetrelaxTimer()

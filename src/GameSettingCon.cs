@@ -72,6 +72,11 @@ public class GameSettingCon : MonoBehaviour
             transform.Find("keepeye/playtime/btn_" + minutes).GetComponent<Button>().onClick.AddListener(() => {
                 AudioManager.instance.PlayButtonSound();
                 GameManager.instance.SetGameTime(playTime);
+                // Play starts again now, so a rest page on show goes.
+                if (GameObject.Find("Canvas/RelaxPage"))
+                {
+                    Destroy(GameObject.Find("Canvas/RelaxPage"));
+                }
             });
         }
         foreach (int minutes in new int[] { 1, 2, 5 })

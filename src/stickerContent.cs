@@ -58,7 +58,7 @@ public class stickerContent : MonoBehaviour
         // stickerContent sits at drawbox/Alltool/mask, and starsticker beside drawbox.
         Transform drawbox = transform.parent.parent.parent;
         AudioManager.instance.PlaySound("sticker");
-        GameObject sticker = new GameObject(currentSticker);
+        GameObject sticker = new GameObject(currentSticker, typeof(RectTransform), typeof(Image), typeof(BoxCollider2D));
         sticker.tag = "sticker";
         sticker.transform.SetParent(drawbox.Find("sticker/complete"));
         sticker.transform.localScale = new Vector3(1, 1, 1);

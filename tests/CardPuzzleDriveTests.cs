@@ -15,6 +15,8 @@ public class DinosaurCardTests : GameTest
         Assert.Equal("infogame", Engine.ActiveScene);
         Assert.Equal("Allosaurus", Find<Text>(Card + "/bg_text/txt_name").text);
         Assert.Equal("It eats meat.", Find<Text>(Card + "/bg_text/txt_eat").text);
+        Assert.False(Get(Card + "/bg_text/txt_eat").activeSelf);
+        Assert.Equal(new Vector2(184, 590), ((RectTransform)Get(Card + "/food").transform).anchoredPosition);
 
         Click(Card + "/bg_choose/btn_claw");
         Assert.True(Printed("Voice plays Audio/English/allosaurus_description"));

@@ -228,14 +228,34 @@ public class StickerAndLockTests : ColouringTest
     }
 
     [Fact]
-    public void WithNoVideoReadyALockOpensTheAdPage()
+    public void WithNoVideoReadyALockOpensTheAdPageThatBuysThroughTheShopPageRestoresAndQuits()
     {
         ToColouring();
-        AdAdapter.getInstance().SetRewardAdReadyForTest(false);
-        Click(Mask + "/brushContent/btn_10/lock/btn_lock");
+        Host.Run("video none");
+        Click(Mask + "/brushContent/btn_5/lock/btn_lock");
         Assert.False(Printed("showRewardAd"));
-        Assert.NotNull(Get("Canvas/UI_adpage"));
-        Assert.True(Get(Mask + "/brushContent/btn_10/lock").activeSelf);
+        Assert.True(Get(Mask + "/brushContent/btn_5/lock").activeSelf);
+        Host.Wait(0.1f);
+        const string Page = "Canvas/UI_adpage";
+        Assert.Equal("Unlock", Find<Text>(Page + "/UI_unlock/txt_unlock").text);
+        Assert.Equal("Buy", Find<Text>(Page + "/UI_unlock/btn_buy/txt_buy").text);
+        Assert.Equal("Free", Find<Text>(Page + "/UI_unlock/btn_free/txt_free").text);
+        Click(Page + "/UI_unlock/btn_buy");
+        Assert.False(Get(Page + "/UI_unlock").activeSelf);
+        Assert.True(Get(Page + "/UI_shoppage").activeSelf);
+        Assert.Equal("Full version", Find<Text>(Page + "/UI_shoppage/txt_fullversion").text);
+        Assert.Equal("Restore", Find<Text>(Page + "/UI_shoppage/btn_restore/txt_restore").text);
+        Assert.False(AdsShown());
+        Click(Page + "/UI_shoppage/btn_restore");
+        Assert.True(Printed("[store] Restore: nothing to restore"));
+        Click(Page + "/UI_shoppage/btn_price");
+        Assert.True(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
+        EnterYear(Page + "/UI_shoppage/UI_confirm", (System.DateTime.Now.Year - 40).ToString());
+        Assert.True(Printed("[store] BuyFullVersion: not paid"));
+        Assert.False(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
+        Click(Page + "/UI_shoppage/btn_quit");
+        Assert.False(Get(Page + "/UI_shoppage").activeSelf);
+        Assert.True(AdsShown());
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public abstract class GameTest : IDisposable
             foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
                 if (!field.IsLiteral && !field.IsInitOnly && !type.IsGenericTypeDefinition) field.SetValue(null, null);
         IapManager.instance.SetBoughtForTest(false);
-        AdAdapter.getInstance().SetRewardAdReadyForTest(true);
+        AdAdapter.getInstance().SetRewardAdReady(true);
         PluginManager.Instance.OnPurchaseSuccessEvent = null;
         PluginManagerAD.Instance.OnAdVideoRewardEvent = null;
         PluginManagerAD.Instance.OnAdIntersitialRewardEvent = null;
@@ -81,8 +81,8 @@ public abstract class GameTest : IDisposable
         Click(gate + "/number/btn_check");
     }
 
-    /// <summary>Whether GameManager has ads shown (the flag the pages hide and show).</summary>
-    protected static bool AdsShown() => (bool)typeof(GameManager).GetField("isshowAd", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(GameManager.instance);
+    /// <summary>Whether the banner is up: the ad SDK's last banner call showed it.</summary>
+    protected static bool AdsShown() => Engine.Printed.LastIndexOf("[ad] showBanner TOP main") > Engine.Printed.LastIndexOf("[ad] hideBanner");
 
     protected static GameObject Get(string path) => Host.Get(path);
     /// <summary>The object at path as a script looks it up: any missing object on the path appears.</summary>

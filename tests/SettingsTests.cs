@@ -68,6 +68,13 @@ public class SettingsTests : GameTest
         Assert.False(Get(Panel + "/normal").activeSelf);
         Assert.True(Get(Panel + "/keepeye").activeSelf);
         Assert.True(Find<Toggle>(Panel + "/keepeye/toggle_keepeye").isOn);
+        Host.Wait(20);
+        Click(Panel + "/keepeye/playtime/btn_30");
+        Assert.Null(Get("Canvas/RelaxPage"));
+        Host.Wait(30 * 60 - 1);
+        Assert.Null(Get("Canvas/RelaxPage"));
+        Host.Wait(2);
+        Assert.Matches("^(1:00|0:59)$", Find<Text>("Canvas/RelaxPage/bg_time/txt_time").text);
         Assert.True(Host.SetToggle(Panel + "/keepeye/toggle_keepeye", false));
         Assert.Null(Get("Canvas/RelaxPage"));
         Assert.False(GameManager.instance.GetisOpneKeepEyeMode());

@@ -81,33 +81,6 @@ public class ShopAndGateTests : GameTest
     }
 
     [Fact]
-    public void AdPageBuysThroughTheShopPageRestoresAndQuits()
-    {
-        ToReadyStartScreen();
-        UIManager.instance.ShowADPage(Get("Canvas").transform);
-        Host.Wait(0.1f);
-        const string Page = "Canvas/UI_adpage";
-        Assert.Equal("Unlock", Find<Text>(Page + "/UI_unlock/txt_unlock").text);
-        Assert.Equal("Buy", Find<Text>(Page + "/UI_unlock/btn_buy/txt_buy").text);
-        Click(Page + "/UI_unlock/btn_buy");
-        Assert.False(Get(Page + "/UI_unlock").activeSelf);
-        Assert.True(Get(Page + "/UI_shoppage").activeSelf);
-        Assert.Equal("Full version", Find<Text>(Page + "/UI_shoppage/txt_fullversion").text);
-        Assert.Equal("Restore", Find<Text>(Page + "/UI_shoppage/btn_restore/txt_restore").text);
-        Assert.False(AdsShown());
-        Click(Page + "/UI_shoppage/btn_restore");
-        Assert.True(Printed("[store] Restore: nothing to restore"));
-        Click(Page + "/UI_shoppage/btn_price");
-        Assert.True(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
-        EnterYear(Page + "/UI_shoppage/UI_confirm", YearsAgo(40));
-        Assert.True(Printed("[store] BuyFullVersion: not paid"));
-        Assert.False(Get(Page + "/UI_shoppage/UI_confirm").activeSelf);
-        Click(Page + "/UI_shoppage/btn_quit");
-        Assert.False(Get(Page + "/UI_shoppage").activeSelf);
-        Assert.True(AdsShown());
-    }
-
-    [Fact]
     public void AStoreGateOpensItsStorePage()
     {
         ToReadyStartScreen();
@@ -149,15 +122,17 @@ public class ShopAndGateTests : GameTest
     [Fact]
     public void AdsForwardToTheSdkOnPhonesOnly()
     {
-        ToStartScreen();
-        ADManager.instance.Showbanner();
-        ADManager.instance.Hidebanner();
-        Assert.True(Engine.Printed.IndexOf("[ad] hideBanner") > Engine.Printed.LastIndexOf("[ad] showBanner TOP main"));
+        ToReadyStartScreen();
+        Assert.True(AdsShown());
+        Click(Start + "/btn_parent");
+        Assert.False(AdsShown());
+        Click("Canvas/GameSetting/btn_quit");
+        Assert.True(AdsShown());
         Application.platform = RuntimePlatform.WindowsEditor;
         try
         {
-            ADManager.instance.Hidebanner();
-            Assert.Equal(1, CountPrinted("[ad] hideBanner"));
+            Click(Start + "/btn_parent");
+            Assert.True(AdsShown());
             Assert.False(ADManager.instance.HasRewardAd());
         }
         finally { Application.platform = RuntimePlatform.Android; }

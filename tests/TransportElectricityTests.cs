@@ -118,7 +118,9 @@ public class ElectricityTests : GameTest
         ToStartScreen();
         GameData.instance.SetCurrnetAdDinosaur(GameData.DinosaurType.triceratops);
         SceneManager.LoadScene("electricitygame");
-        Host.Wait(3.6f);
+        Host.Wait(0.1f);
+        Assert.Equal(0, Find<Image>(Game + "/choosebox/head/bone").color.a);
+        Host.Wait(3.5f);
         Assert.False(Get("Canvas/UI_electricgame/car/body1").activeSelf);
         Assert.Equal(1, Find<Image>(Game + "/choosebox/head/bone").color.a);
         DropAt("body1", new Vector3(1800, 1000, 0));
@@ -141,10 +143,12 @@ public class ElectricityTests : GameTest
             Assert.Equal(1, Find<Image>(Game + "/game/main/triceratops_" + part).color.a);
         }
         Assert.True(Get(Game + "/light").activeSelf);
+        Assert.Equal(0, Find<Image>(Game + "/complete").color.a);
         Host.Wait(2.5f);
         Assert.False(Get(Game + "/light").activeSelf);
         Host.Wait(1.1f);
         Assert.True(Printed("Voice plays Audio/English/triceratops_name"));
+        Assert.Equal(1, Find<Image>(Game + "/complete").color.a);
         Assert.True(Get("Canvas/UI_electricgame/star").activeSelf);
         Host.Wait(4.1f);
         Assert.Equal("startscene", Engine.ActiveScene);

@@ -43,7 +43,12 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         readonly RectTransform rect;
 
-        public GameObject(string name) : this(name, true) { }
+        /// <summary>A new object with a RectTransform and the given components, as Unity's.</summary>
+        public GameObject(string name, params Type[] components) : this(name, true)
+        {
+            foreach (var type in components)
+                if (!typeof(Transform).IsAssignableFrom(type)) AddComponent(type);
+        }
 
         internal GameObject(string name, bool inScene)
         {

@@ -14,8 +14,8 @@ public class AdAdapter
     public static AdAdapter getInstance() => instance ??= new AdAdapter();
 
     bool rewardReady = true;
-    /// <summary>For a test's own call: whether a rewarded video is ready.</summary>
-    public void SetRewardAdReadyForTest(bool ready) { rewardReady = ready; }
+    /// <summary>For a test's or the host's call: whether a rewarded video is ready.</summary>
+    public void SetRewardAdReady(bool ready) { rewardReady = ready; }
 
     static void Say(string what) => Engine.Print("[ad] " + what);
 
