@@ -85,10 +85,10 @@ public class DrawController : MonoBehaviour {
                         // with stamps roughly every 3 pixels, otherwise one stamp is drawn.
                         if (Vector2.Distance(firstPos, nowPos) > 5 && firstPos != Vector2.zero) {
 
-                            for (int i = 0; i < (Vector2.Distance(firstPos, nowPos) / 3);i++) {
-                                // The distance is measured again after firstPos moves, so the step
-                                // fraction changes on each pass.
-                                firstPos = Vector2.Lerp(firstPos, nowPos, ((i / Vector2.Distance(firstPos, nowPos)) / 3));
+                            Vector2 startPos = firstPos;
+                            float distance = Vector2.Distance(firstPos, nowPos);
+                            for (int i = 0; i < (distance / 3);i++) {
+                                firstPos = Vector2.Lerp(startPos, nowPos, i / (distance / 3));
 
                                 if (!isDrawTex) {
                                     drawcolor.DrawWord(firstPos, drawcanvas);

@@ -53,8 +53,10 @@ public class DrawTexalpha : MonoBehaviour {
 				// A zero firstPos means there is no previous point. Gaps over 5 pixels are filled
 				// with stamps along the line so a fast swipe leaves no holes.
 				if(Vector2.Distance(firstPos,pos)>5&&firstPos!=Vector2.zero){
-					for(int i=0;i<Vector2.Distance(firstPos,pos)/3;i++){
-						firstPos=Vector2.Lerp(firstPos,pos,(i/Vector2.Distance(firstPos,pos))/3);    //插值
+					Vector2 startPos=firstPos;
+					float distance=Vector2.Distance(firstPos,pos);
+					for(int i=0;i<distance/3;i++){
+						firstPos=Vector2.Lerp(startPos,pos,i/(distance/3));    //插值
 						Draw(firstPos,drawcanvas);
 					}
 					// Apply is called once per frame, after all stamps.

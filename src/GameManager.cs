@@ -86,11 +86,15 @@ public class GameManager : MonoBehaviour {
     public void SetGameTime(int time)
     {
         // Resets the play timer so the new length counts from now, and the rest timer so the next
-        // rest is counted whole.
+        // rest is counted whole; a rest page on show goes, as play starts again.
         GameTime = time;
         
         gametimer = 0;
         relaxtimer = 0;
+        if (GameObject.Find("Canvas/RelaxPage"))
+        {
+            Destroy(GameObject.Find("Canvas/RelaxPage"));
+        }
     }
     /// <summary>
     /// 设置休息时间 单位：秒
@@ -106,10 +110,15 @@ public class GameManager : MonoBehaviour {
     /// <param name="isopen"></param>
     public void OpenKeepEyeModel(bool isopen)
     {
-        // Switching the mode either way clears both timers, so any rest in progress starts over.
+        // Switching the mode either way clears both timers and ends any rest on show, so play
+        // starts over.
         isKeepEyeMode = isopen;
         gametimer = 0;
         relaxtimer = 0;
+        if (GameObject.Find("Canvas/RelaxPage"))
+        {
+            Destroy(GameObject.Find("Canvas/RelaxPage"));
+        }
     }
 
     public bool GetisOpneKeepEyeMode()

@@ -57,12 +57,6 @@ public class GameSettingCon : MonoBehaviour
 
         transform.Find("keepeye/toggle_keepeye").GetComponent<Toggle>().onValueChanged.AddListener((isOn) => {
             GameManager.instance.OpenKeepEyeModel(isOn);
-            // With eye care off GameManager no longer counts the rest down, so a rest page on show
-            // goes now.
-            if (!isOn && GameObject.Find("Canvas/RelaxPage"))
-            {
-                Destroy(GameObject.Find("Canvas/RelaxPage"));
-            }
         });
 
         // Play times of 15, 30 and 60 minutes and rest times of 1, 2 and 5, set in seconds.
@@ -72,11 +66,6 @@ public class GameSettingCon : MonoBehaviour
             transform.Find("keepeye/playtime/btn_" + minutes).GetComponent<Button>().onClick.AddListener(() => {
                 AudioManager.instance.PlayButtonSound();
                 GameManager.instance.SetGameTime(playTime);
-                // Play starts again now, so a rest page on show goes.
-                if (GameObject.Find("Canvas/RelaxPage"))
-                {
-                    Destroy(GameObject.Find("Canvas/RelaxPage"));
-                }
             });
         }
         foreach (int minutes in new int[] { 1, 2, 5 })

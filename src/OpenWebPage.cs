@@ -147,12 +147,16 @@ public class OpenWebPage {
         _ViewAppstore();
     }
 
-    //此处文字无效
+    // On Android the text and image are not handed on.
     public void ShareToAll(string message, byte[] imgBytes)
     {
 
         // Other platforms, including the editor, do nothing here.
-        if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            _ShareImageToAll_Ext(message, imgBytes, imgBytes.Length);
+        }
+        else if (Application.platform == RuntimePlatform.Android)
         {
             InternalAdapter.getInstance().sendEmailAndFilePic(string.Empty, string.Empty, string.Empty);
         }

@@ -114,37 +114,30 @@ public class ScreenShotCon
         int xmax = -1;
         int ymax = -1;
 
-        // Scans columns left to right and keeps the first opaque pixel found, taking its row as
-        // ymin.
+        // Scans columns left to right: the first column with an opaque pixel is xmin, and the
+        // lowest opaque pixel of any column is ymin.
         for (int x = 0; x < tex.width; x++)
         {
-            if (xmin != -1 && ymin != -1) {
-                break;
-            }
             for (int y = 0; y < tex.height; y++)
             {
                 if (tex.GetPixel(x, y).a != 0) {
-                    xmin = x;
-                    ymin = y;
+                    if (xmin == -1) xmin = x;
+                    if (ymin == -1 || y < ymin) ymin = y;
                     break;
                 }
                   
             }
         }
-        // Starts at width and height, one past the last valid index, so the first reads fall on
-        // the edge.
-        for (int x = tex.width; x > 0; x--)
+        // Scans back from the last column and row: the last column with an opaque pixel is xmax,
+        // and the highest opaque pixel of any column is ymax.
+        for (int x = tex.width - 1; x >= 0; x--)
         {
-            if (xmax != -1 && ymax != -1)
-            {
-                break;
-            }
-            for (int y = tex.height; y > 0; y--)
+            for (int y = tex.height - 1; y >= 0; y--)
             {
                 if (tex.GetPixel(x, y).a != 0)
                 {
-                    xmax = x;
-                    ymax = y;
+                    if (xmax == -1) xmax = x;
+                    if (y > ymax) ymax = y;
                     break;
                 }
                     
@@ -152,8 +145,9 @@ public class ScreenShotCon
 
         }
 
-        // For a fully transparent texture all bounds stay at -1, giving a 0 by 0 result.
-        Texture2D result = new Texture2D(xmax - xmin, ymax - ymin);
+        // The bounds are inclusive; for a fully transparent texture they all stay at -1, giving a
+        // 1 by 1 result that nothing is copied into.
+        Texture2D result = new Texture2D(xmax - xmin + 1, ymax - ymin + 1);
         if (xmin != -1 && ymin != -1)
         {
             for (int x = xmin; x <= xmax; x++)

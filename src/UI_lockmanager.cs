@@ -13,7 +13,7 @@ public class UI_lockmanager : MonoBehaviour {
 	 /// </summary>
 	 string cChoose  = string.Empty;
 	 /// <summary>
-	 /// Tool group of the pending colour; stickers leave the previous value in place.
+	 /// Tool group of the pending colour; empty for a sticker.
 	 /// </summary>
 	 string cType 	 = string.Empty;
 	 /// <summary>
@@ -151,11 +151,11 @@ public class UI_lockmanager : MonoBehaviour {
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
             }
         });
-        // Sticker handlers set only the path, so cType and num keep the values from the last
-        // colour tapped.
+        // Sticker handlers clear the colour group, so their reward changes no colour.
         transform.Find ("mask/stickerContent/sticker1/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker1/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker1/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -164,6 +164,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker7/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker7/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker7/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -172,6 +173,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker9/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker9/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker9/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -180,6 +182,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker10/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker10/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker10/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -188,6 +191,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker16/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker16/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker16/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -196,6 +200,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker17/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker17/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker17/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -204,6 +209,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker21/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker21/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker21/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);
@@ -212,6 +218,7 @@ public class UI_lockmanager : MonoBehaviour {
         transform.Find ("mask/stickerContent/sticker25/lock/btn_lock").GetComponent<Button> ().onClick.AddListener (() => {
             if (transform.Find("mask/stickerContent/sticker25/lock").GetComponent<LockCon>().canshowAd) {
                 cChoose = "mask/stickerContent/sticker25/lock";
+                cType = string.Empty;
                 ADManager.instance.showRewardAd("free");
             }else{
                 UIManager.instance.ShowADPage(GameObject.Find("Canvas").transform);

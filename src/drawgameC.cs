@@ -35,6 +35,8 @@ public class drawgameC : MonoBehaviour
             AudioManager.instance.PlaySound("camera");
             // Hides the buttons, effects and tip and shows targetbg only for the capture, then
             // restores them; both the crop and the full-screen save happen between these steps.
+            bool starsticker = this.transform.Find("main/mainD/starsticker").gameObject.activeSelf;
+            bool tip = this.transform.Find("main/mainD/drawbox/tip").gameObject.activeSelf;
             this.transform.Find("btn_home").gameObject.SetActive(false);
             this.transform.Find("main/mainD/drawpartical").gameObject.SetActive(false);
             this.transform.Find("main/mainD/starsticker").gameObject.SetActive(false);
@@ -52,6 +54,8 @@ public class drawgameC : MonoBehaviour
             this.transform.Find("main/mainD/drawbox/targetbg").gameObject.SetActive(false);
             this.transform.Find("btn_home").gameObject.SetActive(true);
             this.transform.Find("main/mainD/drawpartical").gameObject.SetActive(true);
+            this.transform.Find("main/mainD/starsticker").gameObject.SetActive(starsticker);
+            this.transform.Find("main/mainD/drawbox/tip").gameObject.SetActive(tip);
             // The white flash fades in over one second, then the preview panel hides itself.
             this.transform.Find("bg_photo").GetComponent<Image>().DOFade(1.0f, 1.0f).OnComplete(() =>
             {

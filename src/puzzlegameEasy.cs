@@ -52,8 +52,8 @@ public class puzzlegameEasy : MonoBehaviour
         {
             return;
         }
-        // Every other card is locked while this one turns so a second tap cannot start a new flip
-        // before the comparison has run.
+        // This card and every other card are locked while it turns so a second tap cannot start a
+        // new flip before the comparison has run.
         foreach (Transform t in transform.Find("bg_box").transform)
         {
             if (t.name != trans.name)
@@ -61,6 +61,7 @@ public class puzzlegameEasy : MonoBehaviour
                 t.GetComponent<Button>().enabled = false;
             }
         }
+        trans.GetComponent<Button>().enabled = false;
         trans.GetComponent<RectTransform>().DOLocalRotateQuaternion(Quaternion.Euler(0, 90, 0), 0.2f).SetEase(Ease.Linear).OnComplete(delegate ()//翻转卡牌
         {
             // The face is switched on at the 90-degree point, where the card is edge-on, so the
@@ -150,6 +151,7 @@ public class puzzlegameEasy : MonoBehaviour
                                         t.GetComponent<Button>().enabled = true;
                                     }
                                 }
+                                trans.GetComponent<Button>().enabled = true;
                             });
                         });
                     }

@@ -57,9 +57,10 @@ public class puzzlegameHard : MonoBehaviour {
 		if (trans == firstTrans) {
 			return;
 		}
-		// Other cards stay locked until the flip settles, so a third card can't be turned
-		// mid-animation.
+		// This card and the others stay locked until the flip settles, so neither it nor a third
+		// card can be turned mid-animation.
 		SetOtherCardsEnabled(trans, false);
+		trans.GetComponent<Button>().enabled = false;
 		// Flip in two 0.2s halves: at 90 degrees the card is edge-on, so showing "bg" there hides
 		// the face swap.
 		trans.GetComponent<RectTransform>().DOLocalRotateQuaternion(Quaternion.Euler(0f, 90f, 0f), 0.2f).SetEase(Ease.Linear).OnComplete(() => {
@@ -115,6 +116,7 @@ public class puzzlegameHard : MonoBehaviour {
 						trans.Find("bg").gameObject.SetActive(false);
 						trans.GetComponent<RectTransform>().DOLocalRotateQuaternion(Quaternion.Euler(0f, 0f, 0f), 0.2f).SetEase(Ease.Linear).OnComplete(() => {
 							SetOtherCardsEnabled(trans, true);
+							trans.GetComponent<Button>().enabled = true;
 						});
 					});
 				}

@@ -79,6 +79,8 @@ public class PuzzleTests : GameTest
     static void Pick(string round, int a, int b)
     {
         Click(round + "/bg_box/" + a);
+        Host.Wait(0.1f);
+        Host.Click(round + "/bg_box/" + a);
         Host.Wait(0.5f);
         Click(round + "/bg_box/" + b);
         Host.Wait(0.9f);

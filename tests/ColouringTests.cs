@@ -29,7 +29,7 @@ public abstract class ColouringTest : GameTest
     protected static int Painted(float x1, float x2, float y, Color32 c) =>
         Enumerable.Range((int)x1, (int)(x2 - x1) + 1).Count(x => Pixel(x, y).Equals(c));
 
-    /// <summary>A drag that rests at its end for a moment, so the stroke catches up with the finger.</summary>
+    /// <summary>A drag that rests at its end for a moment.</summary>
     protected static void Stroke(float x1, float y1, float x2, float y2, int frames)
     {
         Host.Down(x1, y1);
@@ -95,6 +95,7 @@ public class ColouringTests : ColouringTest
 
         Click(Draw + "/btn_camera");
         Assert.True(Get(Draw + "/bg_photo").activeSelf);
+        Assert.True(Get(Box + "/tip").activeSelf);
         Assert.Equal(800, Find<Image>(Draw + "/bg_photo/bg_white/photo").sprite.texture.width);
         Assert.Equal(600, Find<Image>(Draw + "/bg_photo/bg_white/photo").sprite.texture.height);
         Assert.Equal(1920, ScreenShotCon.instance.GetShotTex().width);
@@ -130,14 +131,14 @@ public class ColouringTests : ColouringTest
     public void SprayStampsOnlyEveryOtherFrameWhileOtherToolsJoinTheirPoints()
     {
         ToColouring();
-        Stroke(580, 400, 1340, 400, 6);
+        Host.Drag(580, 400, 1340, 400, 6);
         Assert.Equal(761, Enumerable.Range(580, 761).Count(x => !Pixel(x, 400).Equals(White)));
         var pic = Find<DrawController>(Box + "/targetPic/DrawPic");
         pic.SetisSpray(true);
         Host.Drag(580, 600, 1340, 600, 6);
         Assert.Equal(3 * 64, Enumerable.Range(580, 761).Count(x => !Pixel(x, 600).Equals(White)));
         pic.SetisSpray(false);
-        Stroke(580, 800, 1340, 800, 6);
+        Host.Drag(580, 800, 1340, 800, 6);
         Assert.Equal(761, Enumerable.Range(580, 761).Count(x => !Pixel(x, 800).Equals(White)));
     }
 
@@ -217,9 +218,14 @@ public class StickerAndLockTests : ColouringTest
         Assert.Equal(401, Painted(700, 1100, 540, new Color32(145, 30, 180, 255)));
 
         Click(Mask + "/brushContent/btn_3");
+        var reward = PluginManagerAD.Instance.OnAdVideoRewardEvent;
+        PluginManagerAD.Instance.OnAdVideoRewardEvent = null;
+        Click(Mask + "/brushContent/btn_10/lock/btn_lock");
+        PluginManagerAD.Instance.OnAdVideoRewardEvent = reward;
         Click(Box + "/tools/btn_sticker");
         Click(Stickers + "/sticker7/lock/btn_lock");
         Assert.False(Get(Stickers + "/sticker7/lock").activeSelf);
+        Assert.True(Get(Mask + "/brushContent/btn_10/lock").activeSelf);
         Click(Box + "/tools/btn_brush");
         PluginManagerAD.Instance.OnAdVideoRewardEvent();
         Assert.Equal(3, GameData.instance.GetColorNum());

@@ -107,5 +107,7 @@ public class SettingsTests : GameTest
         Assert.True(GameManager.instance.GetrelaxTimer() > 25);
         GameManager.instance.OpenKeepEyeModel(true);
         Assert.Equal(0, GameManager.instance.GetrelaxTimer());
+        Host.Wait(0.1f);
+        Assert.Null(Get("Canvas/RelaxPage"));
     }
 }

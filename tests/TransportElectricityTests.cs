@@ -41,6 +41,7 @@ public class TransportTests : GameTest
         Host.Move(1000, 540);
         Host.Up();
         Assert.True(Find<Image>(Game + "/sanddraw").sprite.texture.GetPixel(400, 200).a == 0);
+        Assert.True(Find<Image>(Game + "/sanddraw").sprite.texture.GetPixel(440, 200).a == 0);
         Assert.Equal(new Vector2(700, -350), ((RectTransform)Get(Game + "/brush").transform).anchoredPosition);
         Assert.True(Find<BoxCollider2D>(Game + "/brush").enabled);
         Assert.True(Find<Image>(Game + "/sanddraw").color.a == 1);
