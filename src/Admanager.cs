@@ -86,7 +86,7 @@ public class ADManager
     }
 
     //插屏广告//视频
-    public void showInterstital(string eventType = "main")
+    public void showInterstitial(string eventType = "main")
     {
         if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
         {

@@ -90,7 +90,7 @@ public class GameData : MonoBehaviour {
     private GameType cGame = GameType.none;
     private DinosaurType cDinosaur = DinosaurType.none;
     private foodType cfood = foodType.none;
-    private surroundingType csurroungding = surroundingType.none;
+    private surroundingType csurrounding = surroundingType.none;
 
     private bool isfirstgame = true;
     private int cColorNum = 1;//当前选择颜色的 编号
@@ -155,12 +155,12 @@ public class GameData : MonoBehaviour {
     }
     public void SetSurroundingType(surroundingType temp)
     {
-        csurroungding = temp;
+        csurrounding = temp;
     }
 
     public surroundingType GetSurroundingType()
     {
-        return csurroungding;
+        return csurrounding;
     }
 
     /// <summary>
@@ -268,7 +268,7 @@ public class GameData : MonoBehaviour {
             choosePageTimes++;
         }
     }
-    public void SetCurrnetAdDinosaur(DinosaurType temp)
+    public void SetCurrentAdDinosaur(DinosaurType temp)
     {
         transportDinosaur = temp;
     }

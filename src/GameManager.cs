@@ -121,7 +121,7 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    public bool GetisOpneKeepEyeMode()
+    public bool GetisOpenKeepEyeMode()
     {
         return isKeepEyeMode;
     }

@@ -12,7 +12,7 @@ public class GameSettingCon : MonoBehaviour
     private JsonData UIjsondata;
 
     /// <summary>
-    /// The languages LanguageManager.setLangeuage knows; each has a button named btn_ plus its name.
+    /// The languages LanguageManager.setLanguage knows; each has a button named btn_ plus its name.
     /// </summary>
     private string[] languages = { "English", "Portuguese", "French", "German", "Spanish", "Russian", "Italian",
         "ChineseSimplified", "ChineseTraditional", "Korean", "Dutch", "Japanese" };
@@ -28,7 +28,7 @@ public class GameSettingCon : MonoBehaviour
         transform.Find("normal/toggle_music").GetComponent<Toggle>().isOn = true;
         transform.Find("normal/toggle_sound").GetComponent<Toggle>().isOn = true;
         transform.Find("normal/toggle_voice").GetComponent<Toggle>().isOn = true;
-        transform.Find("keepeye/toggle_keepeye").GetComponent<Toggle>().isOn = GameManager.instance.GetisOpneKeepEyeMode();
+        transform.Find("keepeye/toggle_keepeye").GetComponent<Toggle>().isOn = GameManager.instance.GetisOpenKeepEyeMode();
 
         transform.Find("normal/toggle_music").GetComponent<Toggle>().onValueChanged.AddListener((isOn) => {
             AudioManager.instance.SetMusicIsOn(isOn);
@@ -45,7 +45,7 @@ public class GameSettingCon : MonoBehaviour
             string country = language;
             transform.Find("normal/languages/btn_" + country).GetComponent<Button>().onClick.AddListener(() => {
                 AudioManager.instance.PlayButtonSound();
-                LanguageManager.instance.setLangeuage(country);
+                LanguageManager.instance.setLanguage(country);
                 RefreshText();
                 // The start screen's logo and rate text follow the language at once.
                 if (GameObject.Find("Canvas/UI_startscene"))

@@ -38,7 +38,7 @@ public class LanguageManager
         SetInitializeLanguage();
     }
 
-    public void setLangeuage(string country)
+    public void setLanguage(string country)
     {
         CurrentLanguageName = country;
         // Each case chooses the text block, the font and the voice path together; only the Chinese
@@ -134,56 +134,56 @@ public class LanguageManager
         switch (Application.systemLanguage.ToString())
         {
             case "English":
-                setLangeuage("English");
-                // setLangeuage has already set the same voice path, so this call repeats it.
+                setLanguage("English");
+                // setLanguage has already set the same voice path, so this call repeats it.
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "ChineseSimplified":
-                setLangeuage("ChineseSimplified");
+                setLanguage("ChineseSimplified");
                 AudioManager.instance.SetVoiceLoadPath("ChineseSimplified");
                 break;
             case "ChineseTraditional":
-                setLangeuage("ChineseTraditional");
+                setLanguage("ChineseTraditional");
                 AudioManager.instance.SetVoiceLoadPath("ChineseSimplified");
                 break;
             case "Korean":
-                setLangeuage("Korean");
+                setLanguage("Korean");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Portuguese":
-                setLangeuage("Portuguese");
+                setLanguage("Portuguese");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "French":
-                setLangeuage("French");
+                setLanguage("French");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "German":
-                setLangeuage("German");
+                setLanguage("German");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Spanish":
-                setLangeuage("Spanish");
+                setLanguage("Spanish");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Russian":
-                setLangeuage("Russian");
+                setLanguage("Russian");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Italian":
-                setLangeuage("Italian");
+                setLanguage("Italian");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Dutch":
-                setLangeuage("Dutch");
+                setLanguage("Dutch");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             case "Japanese":
-                setLangeuage("Japanese");
+                setLanguage("Japanese");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
             default:
-                setLangeuage("English");
+                setLanguage("English");
                 AudioManager.instance.SetVoiceLoadPath("English");
                 break;
         }

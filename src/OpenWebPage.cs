@@ -139,7 +139,7 @@ public class OpenWebPage {
     /// The image is passed with an explicit length for the native side.
     /// </summary>
     [DllImport("__Internal")]
-    private static extern void _ShareImageToAll_Ext(string message, byte[] imageBytes, long lenth);
+    private static extern void _ShareImageToAll_Ext(string message, byte[] imageBytes, long length);
 
    
     public void OpenAppstore()

@@ -69,7 +69,7 @@ public class UI_shop : MonoBehaviour
         // level chooser; other scenes just close the shop.
         if (SceneManager.GetActiveScene().name == "startscene")
         {
-            ADManager.instance.showInterstital("shop" );
+            ADManager.instance.showInterstitial("shop" );
         }
         else if (SceneManager.GetActiveScene().name == "puzzlegame")
         {

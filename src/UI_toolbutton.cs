@@ -21,7 +21,7 @@ public class UI_toolbutton : MonoBehaviour {
        if (TipsManager.instance.GetisShowTips() && TipsManager.instance.Getcolorgame())
        {
            ispencil = true;
-           isspary = true;
+           isspray = true;
            istex = true;
            issticker = true;
            // Slides the hint to x=60 over 1 second three times from its start, then hides it by
@@ -36,7 +36,7 @@ public class UI_toolbutton : MonoBehaviour {
    /// hint.
    /// </summary>
    private bool ispencil;
-   private bool isspary;
+   private bool isspray;
    private bool istex;
    private bool issticker;
    void pencilClick(bool pvalue)
@@ -88,9 +88,9 @@ public class UI_toolbutton : MonoBehaviour {
         AudioManager.instance.PlayButtonSound();
         if (pvalue)
         {
-            if (isspary)
+            if (isspray)
             {
-                isspary = false;
+                isspray = false;
                 transform.parent.transform.Find("tip").GetComponent<SpriteRenderer>().color = new Color32(255, 255, 255, 255);
                 DOTween.Kill(transform.parent.transform.Find("tip").GetComponent<RectTransform>());
                 transform.parent.transform.Find("tip").GetComponent<RectTransform>().anchoredPosition = new Vector2(-209, -150);

@@ -282,7 +282,7 @@ public class transportgameC : MonoBehaviour {
     }
 
 
-    Vector2 RandmonStonePos(Vector2 bonesize,Vector2 stonesize) {
+    Vector2 RandomStonePos(Vector2 bonesize,Vector2 stonesize) {
 
 
         return Vector2.zero;

@@ -77,7 +77,7 @@ public class SettingsTests : GameTest
         Assert.Matches("^(1:00|0:59)$", Find<Text>("Canvas/RelaxPage/bg_time/txt_time").text);
         Assert.True(Host.SetToggle(Panel + "/keepeye/toggle_keepeye", false));
         Assert.Null(Get("Canvas/RelaxPage"));
-        Assert.False(GameManager.instance.GetisOpneKeepEyeMode());
+        Assert.False(GameManager.instance.GetisOpenKeepEyeMode());
     }
 
     [Fact]

@@ -117,7 +117,7 @@ public class ElectricityTests : GameTest
     public void PartsDroppedOnTheirPlacesRunTheElectricShowAndMissesGoBack()
     {
         ToStartScreen();
-        GameData.instance.SetCurrnetAdDinosaur(GameData.DinosaurType.triceratops);
+        GameData.instance.SetCurrentAdDinosaur(GameData.DinosaurType.triceratops);
         SceneManager.LoadScene("electricitygame");
         Host.Wait(0.1f);
         Assert.Equal(0, Find<Image>(Game + "/choosebox/head/bone").color.a);
@@ -159,7 +159,7 @@ public class ElectricityTests : GameTest
     public void ADropMoreThanAWorldUnitAwayIsAMiss()
     {
         ToStartScreen();
-        GameData.instance.SetCurrnetAdDinosaur(GameData.DinosaurType.triceratops);
+        GameData.instance.SetCurrentAdDinosaur(GameData.DinosaurType.triceratops);
         SceneManager.LoadScene("electricitygame");
         Host.Wait(5.8f);
         var place = ScreenOf(Game + "/game/main/triceratops_head");
