@@ -132,7 +132,7 @@ public class GameData : MonoBehaviour {
     /// </summary>
     public DinosaurType NextDinosaurType()
     {
-        // Stepping from carnivore-free index 29 (carnotaurus) gives 30, which is none, so the
+        // Stepping from index 29 (carnotaurus) gives 30, which is none, so the
         // check below wraps it to 0; stepping from none itself gives 31, which is not none and is
         // returned unchanged.
         int indexN = (int)cDinosaur;

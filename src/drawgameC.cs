@@ -21,11 +21,11 @@ public class drawgameC : MonoBehaviour
     {
         AudioManager.instance.PlayColorgameBGMusic();
 
-        Vector3 temV3 = Camera.main.WorldToScreenPoint(LDTrans.position);
-        Vector3 temV3_1 = Camera.main.WorldToScreenPoint(RUTRans.position);
+        Vector3 leftDown = Camera.main.WorldToScreenPoint(LDTrans.position);
+        Vector3 rightUp = Camera.main.WorldToScreenPoint(RUTRans.position);
         // Screen-space rectangle between the lower-left and upper-right markers, computed once at
         // start; e.g. markers at (100,50) and (700,450) give a 600x400 shot.
-        shotRect = new Rect(temV3.x, temV3.y, temV3_1.x - temV3.x, temV3_1.y - temV3.y);
+        shotRect = new Rect(leftDown.x, leftDown.y, rightUp.x - leftDown.x, rightUp.y - leftDown.y);
 
 
         AudioManager.instance.PlayVoice(GameData.instance.GetDinosaur() + "_name");

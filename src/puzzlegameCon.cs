@@ -19,18 +19,18 @@ public class puzzlegameCon : MonoBehaviour {
 	void Start () {
 		AudioManager.instance.PlayPuzzleGameBgMusic ();
 		string dinoImgName = GameData.instance.GetDinosaur ().ToString();
-		Sprite heaSpr = Resources.Load<Sprite> (headtexPath + dinoImgName+"_head");
-		Sprite bodSpr = Resources.Load<Sprite> (bodyTexPath + dinoImgName+"_body");
+		Sprite headSprite = Resources.Load<Sprite> (headtexPath + dinoImgName+"_head");
+		Sprite bodySprite = Resources.Load<Sprite> (bodyTexPath + dinoImgName+"_body");
 		// Both sprites come from "<name>_head" and "<name>_body"; if a file is missing,
 		// Resources.Load returns null.
-		transform.Find ("main/puzzleGameEasy").GetComponent<puzzlegameEasy> ().GenerateCard (heaSpr, bodSpr);
+		transform.Find ("main/puzzleGameEasy").GetComponent<puzzlegameEasy> ().GenerateCard (headSprite, bodySprite);
 		dinosaurG = Resources.Load (GamePrefabPath + dinoImgName) as  GameObject;
 		dinosaurG = Instantiate (dinosaurG);
 		Vector2  tempPos = dinosaurG.GetComponent<RectTransform> ().anchoredPosition;
 		dinosaurG.transform.SetParent (transform.Find("main/puzzleGameEasy/bg_bone").transform);
 		dinosaurG.GetComponent<RectTransform> ().localScale = new Vector3(1f, 1f, 1f);
-		// The name must be "mainD" before line 228, which finds the "complete" image through that
-		// path.
+		// The name must be "mainD" before the fade below, which finds the "complete" image through
+		// that path.
 		dinosaurG.name = "mainD"; 
 		dinosaurG.GetComponent<RectTransform> ().anchoredPosition3D = new Vector3 (tempPos.x, tempPos.y, 0);
 		AudioManager.instance.PlayVoice (dinoImgName + "_name");

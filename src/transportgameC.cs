@@ -197,13 +197,13 @@ public class transportgameC : MonoBehaviour {
     /// </summary>
     public void GenerateBone() {
 
-        // Sprites are looked up by the transported dinosaur's ID, e.g. ID 3 loads "3_body1",
-        // "3_body2" and "3_head".
-        string transportDinoID = GameData.instance.GettransportDinosaur().ToString();
+        // Sprites are looked up by the transported dinosaur's name, e.g. triceratops loads
+        // "triceratops_body1", "triceratops_body2" and "triceratops_head".
+        string dinosaurname = GameData.instance.GettransportDinosaur().ToString();
 
-        transform.Find("sand/body1").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + transportDinoID + "_body1");
-        transform.Find("sand/body2").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + transportDinoID + "_body2");
-        transform.Find("sand/head").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + transportDinoID + "_head");
+        transform.Find("sand/body1").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + dinosaurname + "_body1");
+        transform.Find("sand/body2").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + dinosaurname + "_body2");
+        transform.Find("sand/head").GetComponent<Image>().sprite = Resources.Load<Sprite>(BoneTexpath + dinosaurname + "_head");
 
         transform.Find("sand/body1").GetComponent<Image>().SetNativeSize();
         transform.Find("sand/body2").GetComponent<Image>().SetNativeSize();
