@@ -44,7 +44,7 @@ public class CoordinateTransform
 		int y = Random.Range ((int)(Screen.height * 0.3f), (int)(Screen.height * 0.7f));
 
 
-		Vector2 temp = new Vector2 ((int)x,(int)y);
+		Vector2 temp = new Vector2 (x,y);
 
 		Vector2 result = Vector2.zero;
 		RectTransformUtility.ScreenPointToLocalPointInRectangle (parent, temp, Camera.main, out result);			

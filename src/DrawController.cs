@@ -50,7 +50,7 @@ public class DrawController : MonoBehaviour {
         // Painting happens only with exactly one touch, so multi-touch never paints.
         if (Input.touchCount == 1) {
             if (Input.GetMouseButtonDown(0)) {
-                RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit.collider != null) {
 
                     if (hit.collider.gameObject.tag == "drawimage") {
@@ -75,7 +75,7 @@ public class DrawController : MonoBehaviour {
             }
 
             if (Input.GetMouseButton(0)) {
-                RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
                 if (hit.collider != null) {
                     
                     if (hit.collider.gameObject.tag == "drawimage") {
@@ -127,7 +127,7 @@ public class DrawController : MonoBehaviour {
 
     void Update() {
         if (Input.GetMouseButton(0)) {
-            RaycastHit2D hit = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
             if (hit.collider != null) {
 
                 // The tool ScrollRect is turned off while the pointer is over any collider, so a

@@ -34,7 +34,7 @@ public class LanguageManager
         // element holds one array per language name.
         string language = Resources.Load<TextAsset>("Language/UI_Language").text;
 
-        UIjd = LitJson.JsonMapper.ToObject(language);
+        UIjd = JsonMapper.ToObject(language);
         SetInitializeLanguage();
     }
 

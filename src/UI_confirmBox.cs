@@ -26,7 +26,7 @@ public class UI_confirmBox : ParentalGate
     /// Holds the typed digits; it is capped at four and cleared on every enable, so an earlier
     /// attempt never carries over.
     /// </summary>
-    System.Text.StringBuilder date = new StringBuilder();
+    StringBuilder date = new StringBuilder();
     /// <summary>
     /// RefreshText runs on every enable, so text follows the current language and the digit buffer
     /// starts empty each time.
@@ -135,7 +135,7 @@ public class UI_confirmBox : ParentalGate
             int.TryParse(date.ToString(), out year);
             // The local device clock sets the current year; e.g. in 2024, birth years 1924 to 2008
             // pass.
-            int now = int.Parse(System.DateTime.Now.Year.ToString());
+            int now = System.DateTime.Now.Year;
             // Both bounds are inclusive: 16 and 100 years difference are accepted.
             if(now - year>=16 &&  now - year <=100){
                 // The box is hidden before the action runs, so OnDisable shows ads again before

@@ -141,7 +141,7 @@ public class UI_morebtn : MonoBehaviour
 		else 
 		{
 			currentContent = transform.Find("more/Rect/Content_v").transform;
-			// With 17 games, 9 rows of 400 plus 200 gives a height of 4.600.
+			// With 17 games, 9 rows of 400 plus 200 gives a height of 4,600.
 			currentContent.GetComponent<RectTransform>().sizeDelta = new Vector2(984, 400 * (totalNum / 2 + 1) + 200);
 			currentContent.GetComponent<RectTransform>().anchoredPosition = new Vector2(25, -(400 * (totalNum / 2 + 1) + 200) / 2);
 			transform.Find("more/Rect").GetComponent<ScrollRect>().vertical = true;
@@ -254,8 +254,8 @@ public class UI_morebtn : MonoBehaviour
 		if(timer>=3)
 		{
 			timer = 0;
-			// Cycles indices 0..16 and wraps to 0; the literal 17 has to follow the Allgame count.
-			if(currentBgNum<17-1)
+			// Cycles indices 0..16 and wraps to 0; totalNum has to follow the Allgame count.
+			if(currentBgNum<totalNum-1)
 			{
 				currentBgNum++;
 			}

@@ -120,22 +120,20 @@ public class UI_transportgame : MonoBehaviour {
       {
           if (!gameisEnd)
           {
-              if (!gameisEnd) {
-                  if (Input.GetMouseButton(0)) {
-                      RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
-                      if (hit.collider != null) {
-                          if (hit.collider.gameObject.tag == "drawimage") {
-                              transform.Find("maingame/brush/brush").gameObject.SetActive(true);
-                              AudioManager.instance.playSand("sand");
-                          }
-                          else {
-                              transform.Find("maingame/brush/brush").gameObject.SetActive(false);
-                          }
+              if (Input.GetMouseButton(0)) {
+                  RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition),Vector2.zero);
+                  if (hit.collider != null) {
+                      if (hit.collider.gameObject.tag == "drawimage") {
+                          transform.Find("maingame/brush/brush").gameObject.SetActive(true);
+                          AudioManager.instance.playSand("sand");
+                      }
+                      else {
+                          transform.Find("maingame/brush/brush").gameObject.SetActive(false);
                       }
                   }
-                  if (Input.GetMouseButtonUp(0)) {
-                      transform.Find("maingame/brush/brush").gameObject.SetActive(false);
-                  }
+              }
+              if (Input.GetMouseButtonUp(0)) {
+                  transform.Find("maingame/brush/brush").gameObject.SetActive(false);
               }
           }
       }

@@ -84,7 +84,7 @@ public class electricgameC : MonoBehaviour {
                 // While "target" is active a part is being dragged, so new picks are ignored and
                 // the proxy just follows the pointer.
                 if (!transform.Find("target").gameObject.activeSelf) {
-                    RaycastHit2D hitkey = Physics2D.Raycast((Vector2)Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+                    RaycastHit2D hitkey = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
 
                     if (hitkey.collider != null) {
                         if (hitkey.collider.gameObject.tag == "transportgame") {

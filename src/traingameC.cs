@@ -226,7 +226,7 @@ public class traingameC : MonoBehaviour {
 		}
 		// The instance is named "car" because Update finds the wheels by the path
 		// "car/car/wheel...".
-		go = Instantiate (go) as GameObject;
+		go = Instantiate (go);
 		go.name = "car";
 		// The prefab's anchored position is read before reparenting and applied again afterwards,
 		// with scale reset to 1 and z set to 0. This keeps the vehicle at its authored spot under

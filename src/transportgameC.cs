@@ -317,7 +317,6 @@ public class transportgameC : MonoBehaviour {
         // The game is over only once every bone piece has been loaded and deactivated.
         if (transform.Find("sand/body1").gameObject.activeSelf == false &&
             transform.Find("sand/body2").gameObject.activeSelf == false &&
-            transform.Find("sand/body2").gameObject.activeSelf == false &&
             transform.Find("sand/head").gameObject.activeSelf == false)
         {
 
